@@ -155,7 +155,7 @@ public class UIUnitsUpgrade : MonoBehaviour
             PlayerPrefsController.SaveJustMoney(PlayerPrefsController.playerMoney + nowWaveCoins);
             // The home screen widgets are refreshed only when the world is on the Home screen.
             // This window's own prices and buttons are not refreshed here.
-            if (MainController.worldScreen == AppScreen.Home)
+            if (MainController.worldScreen == WorldScreen.Home)
             {
                 uiController.UpdateUIUpgrade();
                 uiController.UpdateExclamationUnits();

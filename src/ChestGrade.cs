@@ -1,0 +1,6 @@
+public enum ChestGrade
+{
+    Bronze,
+    Silver,
+    Gold
+}

@@ -1,0 +1,7 @@
+public enum CohortSubType
+{
+    None,
+    Spear,
+    Javaline,
+    Mounted
+}

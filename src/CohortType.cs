@@ -1,0 +1,6 @@
+public enum CohortType
+{
+    Mixed,
+    Ranged,
+    Siege
+}

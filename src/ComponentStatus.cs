@@ -1,0 +1,6 @@
+public enum ComponentStatus
+{
+    INITIALIZING,
+    INITIALIZED,
+    ERROR
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ConfigHeroesData : ScriptableObject
+{
+    public HeroUnitData[] heroes;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Touch_Map : MonoBehaviour
+{
+    public static bool IsWindowOpen;
+}

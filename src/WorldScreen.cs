@@ -1,0 +1,6 @@
+public enum WorldScreen
+{
+    Home,
+    Empire,
+    Defend
+}
