@@ -1,5 +1,6 @@
 // Stand-in for the Unity player's loop, for the host's part only (the example, tests): it holds the
 // live objects and runs one frame at a time: Start, Update, coroutines, tweens, then the destroys.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -49,19 +50,20 @@ namespace UnityEngine
             time += seconds;
             keyDown = nextKey;
             nextKey = null;
-            foreach (string message in new[] { "Start", "Update" })
+            // Start runs before a behaviour's first Update; one made during this frame starts in the next.
+            foreach (MonoBehaviour behaviour in ActiveBehaviours())
             {
-                foreach (GameObject gameObject in objects.ToArray())
+                if (!behaviour.started)
                 {
-                    foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour>())
-                    {
-                        if (behaviour.destroyed || !behaviour.enabled || !gameObject.activeInHierarchy || behaviour.started == (message == "Start"))
-                        {
-                            continue;
-                        }
-                        behaviour.started = true;
-                        Send(behaviour, message);
-                    }
+                    behaviour.started = true;
+                    Send(behaviour, "Start");
+                }
+            }
+            foreach (MonoBehaviour behaviour in ActiveBehaviours())
+            {
+                if (behaviour.started && !behaviour.destroyed)
+                {
+                    Send(behaviour, "Update");
                 }
             }
             foreach (Coroutine coroutine in coroutines.ToArray())
@@ -87,6 +89,19 @@ namespace UnityEngine
             }
         }
 
+        private static List<MonoBehaviour> ActiveBehaviours()
+        {
+            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+            foreach (GameObject gameObject in objects)
+            {
+                if (gameObject.activeInHierarchy)
+                {
+                    behaviours.AddRange(Array.FindAll(gameObject.GetComponents<MonoBehaviour>(), behaviour => behaviour.enabled));
+                }
+            }
+            return behaviours;
+        }
+
         internal static void Register(GameObject gameObject)
         {
             objects.Add(gameObject);
@@ -107,7 +122,7 @@ namespace UnityEngine
         // The messages are private methods found by name, as Unity finds them.
         internal static void Send(Component component, string message)
         {
-            MethodInfo method = component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+            MethodInfo method = component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
 

@@ -38,7 +38,7 @@ public class UnitsUpgradeTests : GameTest
     public void UpgradeCompletingATierMovesTheLineOnAndStepsTheTutorial()
     {
         PlayerPrefsController.UnitsTechMelee[0] = 2;
-        PlayerPrefsController.tutorialSteps = new[] { true, true, true, true, true, true, true, true, false, false, false };
+        System.Array.Fill(PlayerPrefsController.tutorialSteps, true, 0, 8);
         Load("MainScene", money: 1000, wave: 10);
 
         string screen = Run("upgrade", "ButtonPressUpgrade 0");
@@ -123,7 +123,7 @@ public class UnitsUpgradeTests : GameTest
     [Fact]
     public void ClosingRefreshesTheHudAndEndsTutorialStepTen()
     {
-        PlayerPrefsController.tutorialSteps = new[] { true, true, true, true, true, true, true, true, true, true, false };
+        System.Array.Fill(PlayerPrefsController.tutorialSteps, true, 0, 10);
         Touch_Battle.IsWindowBigOpen = true;
         Load("MainScene", money: 150);
 
