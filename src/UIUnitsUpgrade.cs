@@ -154,7 +154,6 @@ public class UIUnitsUpgrade : MonoBehaviour
             // else saves.
             PlayerPrefsController.SaveJustMoney(PlayerPrefsController.playerMoney + nowWaveCoins);
             // The home screen widgets are refreshed only when the world is on the Home screen.
-            // This window's own prices and buttons are not refreshed here.
             if (MainController.worldScreen == WorldScreen.Home)
             {
                 uiController.UpdateUIUpgrade();
@@ -164,6 +163,7 @@ public class UIUnitsUpgrade : MonoBehaviour
             // granted.
             GameObject gameObject2 = Object.Instantiate(Resources.Load("Canvas/CanvasMoneyReward")) as GameObject;
             gameObject2.GetComponent<RewardAnimation>().SetData(nowWaveCoins);
+            UpdateWindowStatus();
         });
     }
 
@@ -1004,8 +1004,7 @@ public class UIUnitsUpgrade : MonoBehaviour
 
 	/// <summary>
 	/// Cooldown for the gold video icon. It is hidden for 120 seconds and then allowed again. The
-	/// coroutine runs on this object, so destroying the window stops it and leaves canShowVideoIcon
-	/// false.
+	/// coroutine runs on the HUD controller, so closing the window does not stop it.
 	/// </summary>
 	public IEnumerator ShowGetGoldCD ()
 	{
@@ -1019,6 +1018,6 @@ public class UIUnitsUpgrade : MonoBehaviour
 	/// </summary>
 	public void ShowDelayGetGoldMethod ()
 	{
-		StartCoroutine (ShowGetGoldCD ());
+		uiController.StartCoroutine (ShowGetGoldCD ());
 	}
 }

@@ -100,6 +100,7 @@ public class UnitsUpgradeTests : GameTest
         Assert.Equal(250f, PlayerPrefsController.playerMoney);
         Assert.Contains("\"playerMoney\": 250.0", File.ReadAllText("PlayerPrefs.json"));
         Assert.Contains("textMoney: 250", screen);
+        Assert.DoesNotContain("buttonUpgradeMelee: not interactable", screen);
         Assert.Contains("textReward: +220", screen);
         Assert.DoesNotContain("textReward", Run("wait 2"));
 
@@ -109,11 +110,11 @@ public class UnitsUpgradeTests : GameTest
     }
 
     [Fact]
-    public void GoldVideoIconWaitsTwoMinutesAfterTheCooldownStarts()
+    public void GoldVideoIconWaitsTwoMinutesAfterTheCooldownStartsEvenOnceTheWindowIsClosed()
     {
         Load("MainScene", wave: 6);
 
-        Run("upgrade", "ShowDelayGetGoldMethod", "wait 119");
+        Run("upgrade", "ShowDelayGetGoldMethod", "ButtonPressClose", "wait 119");
         Assert.False(AdVedioCallBack.Instance.canShowVideoIcon);
 
         Run("wait 1");
