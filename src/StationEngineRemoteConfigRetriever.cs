@@ -55,8 +55,7 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
         GetLocalDefaultValues(LOCAL_JSON_FILENAME);
 
         //Inits firebase
-        bool inited = true;
-        inited = inited && IsPlayServicesAvailable();
+        bool inited = IsPlayServicesAvailable();
 
         if (inited)
         {
@@ -66,12 +65,12 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
             debugEnabled = isDebugEnabled;
 
             // Default 6 hours
-            TimeSpan milisecondsSpan = new TimeSpan(6, 0, 0);
+            TimeSpan cacheExpiration = new TimeSpan(6, 0, 0);
 
             FirebaseRemoteConfig.SetDefaults(defaultRemoteValues);
             // Developer mode passes a zero cache expiration so every fetch reaches the server;
             // otherwise values fetched within the last six hours are reused.
-            FirebaseRemoteConfig.FetchAsync(settings.IsDeveloperMode ? new TimeSpan(0) : milisecondsSpan).ContinueWith(ContinueFirebaseRemote);
+            FirebaseRemoteConfig.FetchAsync(settings.IsDeveloperMode ? TimeSpan.Zero : cacheExpiration).ContinueWith(ContinueFirebaseRemote);
 
         }
         else
