@@ -326,18 +326,18 @@ public class UIUnitsUpgrade : MonoBehaviour
             textStatsOldSiege[n].text = string.Empty;
             textStatsNewSiege[n].text = string.Empty;
         }
-        // num and num2 are the tier and level the next purchase leads to. Normally this is the
-        // same tier at level + 1. Past level 3 it wraps to level 0 of the next tier. Example: tier
-        // 1 at level 3 previews tier 2 at level 0.
-        int num = actualMeleeIndex;
-        int num2 = 3;
-        if (num < PlayerPrefsController.UnitsTechMelee.Length)
+        // nextTier and nextLevel are the tier and level the next purchase leads to. Normally this
+        // is the same tier at level + 1. Past level 3 it wraps to level 0 of the next tier.
+        // Example: tier 1 at level 3 previews tier 2 at level 0.
+        int nextTier = actualMeleeIndex;
+        int nextLevel = 3;
+        if (nextTier < PlayerPrefsController.UnitsTechMelee.Length)
         {
-            num2 = PlayerPrefsController.UnitsTechMelee[actualMeleeIndex] + 1;
-            if (num2 > 3)
+            nextLevel = PlayerPrefsController.UnitsTechMelee[actualMeleeIndex] + 1;
+            if (nextLevel > 3)
             {
-                num++;
-                num2 = 0;
+                nextTier++;
+                nextLevel = 0;
             }
         }
         // Current stats at the current tier and level. The next-level values below are shown as
@@ -345,9 +345,9 @@ public class UIUnitsUpgrade : MonoBehaviour
         float unitsRomanHealth = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.None, actualMeleeIndex, PlayerPrefsController.UnitsTechMelee[actualMeleeIndex]);
         float unitsRomanAttack = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.None, actualMeleeIndex, PlayerPrefsController.UnitsTechMelee[actualMeleeIndex]);
         float unitsRomanDefence = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.None, actualMeleeIndex, PlayerPrefsController.UnitsTechMelee[actualMeleeIndex]);
-        float num3 = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.None, num, num2) - unitsRomanHealth;
-        float num4 = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.None, num, num2) - unitsRomanAttack;
-        float num5 = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.None, num, num2) - unitsRomanDefence;
+        float healthGain = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.None, nextTier, nextLevel) - unitsRomanHealth;
+        float attackGain = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.None, nextTier, nextLevel) - unitsRomanAttack;
+        float defenceGain = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.None, nextTier, nextLevel) - unitsRomanDefence;
         // The format always prints at least one digit and groups thousands, with no decimals.
         // Example: 1234.6 becomes "1,235" and 0 becomes "0".
         textStatsOldMelee[0].text = unitsRomanHealth.ToString("###,###,##0");
@@ -364,33 +364,33 @@ public class UIUnitsUpgrade : MonoBehaviour
         {
             // Only gains are shown, with a "+". A zero or negative difference leaves the text
             // empty.
-            if (num3 > 0f)
+            if (healthGain > 0f)
             {
-                textStatsNewMelee[0].text = "+" + num3.ToString("###,###,##0");
+                textStatsNewMelee[0].text = "+" + healthGain.ToString("###,###,##0");
             }
-            if (num4 > 0f)
+            if (attackGain > 0f)
             {
-                textStatsNewMelee[1].text = "+" + num4.ToString("###,###,##0");
+                textStatsNewMelee[1].text = "+" + attackGain.ToString("###,###,##0");
             }
-            if (num5 > 0f)
+            if (defenceGain > 0f)
             {
-                textStatsNewMelee[2].text = "+" + num5.ToString("###,###,##0");
+                textStatsNewMelee[2].text = "+" + defenceGain.ToString("###,###,##0");
             }
         }
         // The same preview logic as melee, repeated for spear.
-        num = actualSpearIndex;
-        num2 = PlayerPrefsController.UnitsTechSpear[actualSpearIndex] + 1;
-        if (num2 > 3)
+        nextTier = actualSpearIndex;
+        nextLevel = PlayerPrefsController.UnitsTechSpear[actualSpearIndex] + 1;
+        if (nextLevel > 3)
         {
-            num++;
-            num2 = 0;
+            nextTier++;
+            nextLevel = 0;
         }
         unitsRomanHealth = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.Spear, actualSpearIndex, PlayerPrefsController.UnitsTechSpear[actualSpearIndex]);
         unitsRomanAttack = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.Spear, actualSpearIndex, PlayerPrefsController.UnitsTechSpear[actualSpearIndex]);
         unitsRomanDefence = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.Spear, actualSpearIndex, PlayerPrefsController.UnitsTechSpear[actualSpearIndex]);
-        num3 = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.Spear, num, num2) - unitsRomanHealth;
-        num4 = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.Spear, num, num2) - unitsRomanAttack;
-        num5 = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.Spear, num, num2) - unitsRomanDefence;
+        healthGain = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.Spear, nextTier, nextLevel) - unitsRomanHealth;
+        attackGain = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.Spear, nextTier, nextLevel) - unitsRomanAttack;
+        defenceGain = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.Spear, nextTier, nextLevel) - unitsRomanDefence;
         textStatsOldSpear[0].text = unitsRomanHealth.ToString("###,###,##0");
         textStatsOldSpear[1].text = unitsRomanAttack.ToString("###,###,##0");
         textStatsOldSpear[2].text = unitsRomanDefence.ToString("###,###,##0");
@@ -402,33 +402,33 @@ public class UIUnitsUpgrade : MonoBehaviour
         }
         else
         {
-            if (num3 > 0f)
+            if (healthGain > 0f)
             {
-                textStatsNewSpear[0].text = "+" + num3.ToString("###,###,##0");
+                textStatsNewSpear[0].text = "+" + healthGain.ToString("###,###,##0");
             }
-            if (num4 > 0f)
+            if (attackGain > 0f)
             {
-                textStatsNewSpear[1].text = "+" + num4.ToString("###,###,##0");
+                textStatsNewSpear[1].text = "+" + attackGain.ToString("###,###,##0");
             }
-            if (num5 > 0f)
+            if (defenceGain > 0f)
             {
-                textStatsNewSpear[2].text = "+" + num5.ToString("###,###,##0");
+                textStatsNewSpear[2].text = "+" + defenceGain.ToString("###,###,##0");
             }
         }
         // The same preview logic, repeated for ranged.
-        num = actualRangedIndex;
-        num2 = PlayerPrefsController.UnitsTechRanged[actualRangedIndex] + 1;
-        if (num2 > 3)
+        nextTier = actualRangedIndex;
+        nextLevel = PlayerPrefsController.UnitsTechRanged[actualRangedIndex] + 1;
+        if (nextLevel > 3)
         {
-            num++;
-            num2 = 0;
+            nextTier++;
+            nextLevel = 0;
         }
         unitsRomanHealth = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Ranged, CohortSubType.Javaline, actualRangedIndex, PlayerPrefsController.UnitsTechRanged[actualRangedIndex]);
         unitsRomanAttack = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Ranged, CohortSubType.Javaline, actualRangedIndex, PlayerPrefsController.UnitsTechRanged[actualRangedIndex]);
         unitsRomanDefence = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Ranged, CohortSubType.Javaline, actualRangedIndex, PlayerPrefsController.UnitsTechRanged[actualRangedIndex]);
-        num3 = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Ranged, CohortSubType.Javaline, num, num2) - unitsRomanHealth;
-        num4 = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Ranged, CohortSubType.Javaline, num, num2) - unitsRomanAttack;
-        num5 = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Ranged, CohortSubType.Javaline, num, num2) - unitsRomanDefence;
+        healthGain = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Ranged, CohortSubType.Javaline, nextTier, nextLevel) - unitsRomanHealth;
+        attackGain = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Ranged, CohortSubType.Javaline, nextTier, nextLevel) - unitsRomanAttack;
+        defenceGain = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Ranged, CohortSubType.Javaline, nextTier, nextLevel) - unitsRomanDefence;
         textStatsOldRanged[0].text = unitsRomanHealth.ToString("###,###,##0");
         textStatsOldRanged[1].text = unitsRomanAttack.ToString("###,###,##0");
         textStatsOldRanged[2].text = unitsRomanDefence.ToString("###,###,##0");
@@ -440,33 +440,33 @@ public class UIUnitsUpgrade : MonoBehaviour
         }
         else
         {
-            if (num3 > 0f)
+            if (healthGain > 0f)
             {
-                textStatsNewRanged[0].text = "+" + num3.ToString("###,###,##0");
+                textStatsNewRanged[0].text = "+" + healthGain.ToString("###,###,##0");
             }
-            if (num4 > 0f)
+            if (attackGain > 0f)
             {
-                textStatsNewRanged[1].text = "+" + num4.ToString("###,###,##0");
+                textStatsNewRanged[1].text = "+" + attackGain.ToString("###,###,##0");
             }
-            if (num5 > 0f)
+            if (defenceGain > 0f)
             {
-                textStatsNewRanged[2].text = "+" + num5.ToString("###,###,##0");
+                textStatsNewRanged[2].text = "+" + defenceGain.ToString("###,###,##0");
             }
         }
         // The same preview logic, repeated for mounted.
-        num = actualMountedIndex;
-        num2 = PlayerPrefsController.UnitsTechMounted[actualMountedIndex] + 1;
-        if (num2 > 3)
+        nextTier = actualMountedIndex;
+        nextLevel = PlayerPrefsController.UnitsTechMounted[actualMountedIndex] + 1;
+        if (nextLevel > 3)
         {
-            num++;
-            num2 = 0;
+            nextTier++;
+            nextLevel = 0;
         }
         unitsRomanHealth = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.Mounted, actualMountedIndex, PlayerPrefsController.UnitsTechMounted[actualMountedIndex]);
         unitsRomanAttack = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.Mounted, actualMountedIndex, PlayerPrefsController.UnitsTechMounted[actualMountedIndex]);
         unitsRomanDefence = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.Mounted, actualMountedIndex, PlayerPrefsController.UnitsTechMounted[actualMountedIndex]);
-        num3 = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.Mounted, num, num2) - unitsRomanHealth;
-        num4 = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.Mounted, num, num2) - unitsRomanAttack;
-        num5 = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.Mounted, num, num2) - unitsRomanDefence;
+        healthGain = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Mixed, CohortSubType.Mounted, nextTier, nextLevel) - unitsRomanHealth;
+        attackGain = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Mixed, CohortSubType.Mounted, nextTier, nextLevel) - unitsRomanAttack;
+        defenceGain = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Mixed, CohortSubType.Mounted, nextTier, nextLevel) - unitsRomanDefence;
         textStatsOldMounted[0].text = unitsRomanHealth.ToString("###,###,##0");
         textStatsOldMounted[1].text = unitsRomanAttack.ToString("###,###,##0");
         textStatsOldMounted[2].text = unitsRomanDefence.ToString("###,###,##0");
@@ -478,33 +478,33 @@ public class UIUnitsUpgrade : MonoBehaviour
         }
         else
         {
-            if (num3 > 0f)
+            if (healthGain > 0f)
             {
-                textStatsNewMounted[0].text = "+" + num3.ToString("###,###,##0");
+                textStatsNewMounted[0].text = "+" + healthGain.ToString("###,###,##0");
             }
-            if (num4 > 0f)
+            if (attackGain > 0f)
             {
-                textStatsNewMounted[1].text = "+" + num4.ToString("###,###,##0");
+                textStatsNewMounted[1].text = "+" + attackGain.ToString("###,###,##0");
             }
-            if (num5 > 0f)
+            if (defenceGain > 0f)
             {
-                textStatsNewMounted[2].text = "+" + num5.ToString("###,###,##0");
+                textStatsNewMounted[2].text = "+" + defenceGain.ToString("###,###,##0");
             }
         }
         // The same preview logic, repeated for siege.
-        num = actualSiegeIndex;
-        num2 = PlayerPrefsController.UnitsTechSiege[actualSiegeIndex] + 1;
-        if (num2 > 3)
+        nextTier = actualSiegeIndex;
+        nextLevel = PlayerPrefsController.UnitsTechSiege[actualSiegeIndex] + 1;
+        if (nextLevel > 3)
         {
-            num++;
-            num2 = 0;
+            nextTier++;
+            nextLevel = 0;
         }
         unitsRomanHealth = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Siege, CohortSubType.None, actualSiegeIndex, PlayerPrefsController.UnitsTechSiege[actualSiegeIndex]);
         unitsRomanAttack = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Siege, CohortSubType.None, actualSiegeIndex, PlayerPrefsController.UnitsTechSiege[actualSiegeIndex]);
         unitsRomanDefence = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Siege, CohortSubType.None, actualSiegeIndex, PlayerPrefsController.UnitsTechSiege[actualSiegeIndex]);
-        num3 = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Siege, CohortSubType.None, num, num2) - unitsRomanHealth;
-        num4 = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Siege, CohortSubType.None, num, num2) - unitsRomanAttack;
-        num5 = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Siege, CohortSubType.None, num, num2) - unitsRomanDefence;
+        healthGain = ConfigPrefsController.GetUnitsRomanHealth(CohortType.Siege, CohortSubType.None, nextTier, nextLevel) - unitsRomanHealth;
+        attackGain = ConfigPrefsController.GetUnitsRomanAttack(CohortType.Siege, CohortSubType.None, nextTier, nextLevel) - unitsRomanAttack;
+        defenceGain = ConfigPrefsController.GetUnitsRomanDefence(CohortType.Siege, CohortSubType.None, nextTier, nextLevel) - unitsRomanDefence;
         textStatsOldSiege[0].text = unitsRomanHealth.ToString("###,###,##0");
         textStatsOldSiege[1].text = unitsRomanAttack.ToString("###,###,##0");
         textStatsOldSiege[2].text = unitsRomanDefence.ToString("###,###,##0");
@@ -516,17 +516,17 @@ public class UIUnitsUpgrade : MonoBehaviour
         }
         else
         {
-            if (num3 > 0f)
+            if (healthGain > 0f)
             {
-                textStatsNewSiege[0].text = "+" + num3.ToString("###,###,##0");
+                textStatsNewSiege[0].text = "+" + healthGain.ToString("###,###,##0");
             }
-            if (num4 > 0f)
+            if (attackGain > 0f)
             {
-                textStatsNewSiege[1].text = "+" + num4.ToString("###,###,##0");
+                textStatsNewSiege[1].text = "+" + attackGain.ToString("###,###,##0");
             }
-            if (num5 > 0f)
+            if (defenceGain > 0f)
             {
-                textStatsNewSiege[2].text = "+" + num5.ToString("###,###,##0");
+                textStatsNewSiege[2].text = "+" + defenceGain.ToString("###,###,##0");
             }
         }
         // Level pips: pips 0 through the current level are lit. Example: level 1 lights pips 0 and
