@@ -886,68 +886,68 @@ public class UIUnitsUpgrade : MonoBehaviour
         textNumberSiege.text = GetRomanNumber(actualSiegeIndex + 1);
         // Scroll layout constants: 50 per history entry, 70 base width, 225 threshold for
         // scrolling, and a 190 offset that keeps the focused entry in view.
-        float num16 = 50f;
-        float num17 = 70f;
-        float num18 = 225f;
-        float num19 = 190f;
+        float historyEntryWidth = 50f;
+        float historyBaseWidth = 70f;
+        float historyScrollWidth = 225f;
+        float historyFocusOffset = 190f;
         // The focus is the next locked tier, clamped to the last entry. The clamp keeps the
         // transformHistoryMelee lookup below inside the array.
-        int num20 = actualMeleeIndex + 1;
-        if (num20 >= transformHistoryMelee.Length)
+        int historyFocusIndex = actualMeleeIndex + 1;
+        if (historyFocusIndex >= transformHistoryMelee.Length)
         {
-            num20--;
+            historyFocusIndex--;
         }
         // Content width is 70 + 50 × entries. Example: tier 2 gives 70 + 50×3 = 220, which is
         // under 225, so there is no shift. Tier 3 gives 270, so the content shifts left to bring
         // entry 4 near offset 190.
-        transformContentScrollMelee.sizeDelta = new Vector2(num17 + num16 * (float)num20, 0f);
-        if (transformContentScrollMelee.sizeDelta.x >= num18)
+        transformContentScrollMelee.sizeDelta = new Vector2(historyBaseWidth + historyEntryWidth * historyFocusIndex, 0f);
+        if (transformContentScrollMelee.sizeDelta.x >= historyScrollWidth)
         {
-            transformContentScrollMelee.anchoredPosition = new Vector2(0f - transformHistoryMelee[num20].anchoredPosition.x + num19, 0f);
+            transformContentScrollMelee.anchoredPosition = new Vector2(-transformHistoryMelee[historyFocusIndex].anchoredPosition.x + historyFocusOffset, 0f);
         }
         // The same scroll sizing, repeated for spear.
-        num20 = actualSpearIndex + 1;
-        if (num20 >= transformHistorySpear.Length)
+        historyFocusIndex = actualSpearIndex + 1;
+        if (historyFocusIndex >= transformHistorySpear.Length)
         {
-            num20--;
+            historyFocusIndex--;
         }
-        transformContentScrollSpear.sizeDelta = new Vector2(num17 + num16 * (float)num20, 0f);
-        if (transformContentScrollSpear.sizeDelta.x >= num18)
+        transformContentScrollSpear.sizeDelta = new Vector2(historyBaseWidth + historyEntryWidth * historyFocusIndex, 0f);
+        if (transformContentScrollSpear.sizeDelta.x >= historyScrollWidth)
         {
-            transformContentScrollSpear.anchoredPosition = new Vector2(0f - transformHistorySpear[num20].anchoredPosition.x + num19, 0f);
+            transformContentScrollSpear.anchoredPosition = new Vector2(-transformHistorySpear[historyFocusIndex].anchoredPosition.x + historyFocusOffset, 0f);
         }
         // The same scroll sizing, repeated for ranged.
-        num20 = actualRangedIndex + 1;
-        if (num20 >= transformHistoryRanged.Length)
+        historyFocusIndex = actualRangedIndex + 1;
+        if (historyFocusIndex >= transformHistoryRanged.Length)
         {
-            num20--;
+            historyFocusIndex--;
         }
-        transformContentScrollRanged.sizeDelta = new Vector2(num17 + num16 * (float)num20, 0f);
-        if (transformContentScrollRanged.sizeDelta.x >= num18)
+        transformContentScrollRanged.sizeDelta = new Vector2(historyBaseWidth + historyEntryWidth * historyFocusIndex, 0f);
+        if (transformContentScrollRanged.sizeDelta.x >= historyScrollWidth)
         {
-            transformContentScrollRanged.anchoredPosition = new Vector2(0f - transformHistoryRanged[num20].anchoredPosition.x + num19, 0f);
+            transformContentScrollRanged.anchoredPosition = new Vector2(-transformHistoryRanged[historyFocusIndex].anchoredPosition.x + historyFocusOffset, 0f);
         }
         // The same scroll sizing, repeated for mounted.
-        num20 = actualMountedIndex + 1;
-        if (num20 >= transformHistoryMounted.Length)
+        historyFocusIndex = actualMountedIndex + 1;
+        if (historyFocusIndex >= transformHistoryMounted.Length)
         {
-            num20--;
+            historyFocusIndex--;
         }
-        transformContentScrollMounted.sizeDelta = new Vector2(num17 + num16 * (float)num20, 0f);
-        if (transformContentScrollMounted.sizeDelta.x >= num18)
+        transformContentScrollMounted.sizeDelta = new Vector2(historyBaseWidth + historyEntryWidth * historyFocusIndex, 0f);
+        if (transformContentScrollMounted.sizeDelta.x >= historyScrollWidth)
         {
-            transformContentScrollMounted.anchoredPosition = new Vector2(0f - transformHistoryMounted[num20].anchoredPosition.x + num19, 0f);
+            transformContentScrollMounted.anchoredPosition = new Vector2(-transformHistoryMounted[historyFocusIndex].anchoredPosition.x + historyFocusOffset, 0f);
         }
         // The same scroll sizing, repeated for siege.
-        num20 = actualSiegeIndex + 1;
-        if (num20 >= transformHistorySiege.Length)
+        historyFocusIndex = actualSiegeIndex + 1;
+        if (historyFocusIndex >= transformHistorySiege.Length)
         {
-            num20--;
+            historyFocusIndex--;
         }
-        transformContentScrollSiege.sizeDelta = new Vector2(num17 + num16 * (float)num20, 0f);
-        if (transformContentScrollSiege.sizeDelta.x >= num18)
+        transformContentScrollSiege.sizeDelta = new Vector2(historyBaseWidth + historyEntryWidth * historyFocusIndex, 0f);
+        if (transformContentScrollSiege.sizeDelta.x >= historyScrollWidth)
         {
-            transformContentScrollSiege.anchoredPosition = new Vector2(0f - transformHistorySiege[num20].anchoredPosition.x + num19, 0f);
+            transformContentScrollSiege.anchoredPosition = new Vector2(-transformHistorySiege[historyFocusIndex].anchoredPosition.x + historyFocusOffset, 0f);
         }
     }
 
