@@ -161,8 +161,8 @@ public class UIUnitsUpgrade : MonoBehaviour
             }
             // Spawns the reward animation prefab from Resources and passes it the amount that was
             // granted.
-            GameObject gameObject2 = Object.Instantiate(Resources.Load("Canvas/CanvasMoneyReward")) as GameObject;
-            gameObject2.GetComponent<RewardAnimation>().SetData(nowWaveCoins);
+            GameObject rewardGameObject = Instantiate(Resources.Load("Canvas/CanvasMoneyReward")) as GameObject;
+            rewardGameObject.GetComponent<RewardAnimation>().SetData(nowWaveCoins);
             UpdateWindowStatus();
         });
     }
@@ -182,7 +182,7 @@ public class UIUnitsUpgrade : MonoBehaviour
         {
             stationEngineFirebase.SendUniqueAnalitic("TutorialStep_12");
         }
-        Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
 
     /// <summary>
@@ -602,16 +602,16 @@ public class UIUnitsUpgrade : MonoBehaviour
         textNameSiege.text = ScriptLocalization.Get("UNITS/siege" + actualSiegeIndex);
         // Prices depend only on the line and tier, not on the level inside the tier.
         // ButtonPressUpgrade uses the same calls.
-        float upgradeUnitPrice = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Mixed, CohortSubType.None, actualMeleeIndex);
-        textButtonPriceMelee.text = upgradeUnitPrice.ToString("###,###,##0");
-        float upgradeUnitPrice2 = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Mixed, CohortSubType.Spear, actualSpearIndex);
-        textButtonPriceSpear.text = upgradeUnitPrice2.ToString("###,###,##0");
-        float upgradeUnitPrice3 = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Ranged, CohortSubType.Javaline, actualRangedIndex);
-        textButtonPriceRanged.text = upgradeUnitPrice3.ToString("###,###,##0");
-        float upgradeUnitPrice4 = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Mixed, CohortSubType.Mounted, actualMountedIndex);
-        textButtonPriceMounted.text = upgradeUnitPrice4.ToString("###,###,##0");
-        float upgradeUnitPrice5 = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Siege, CohortSubType.None, actualSiegeIndex);
-        textButtonPriceSiege.text = upgradeUnitPrice5.ToString("###,###,##0");
+        float upgradeUnitPriceMelee = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Mixed, CohortSubType.None, actualMeleeIndex);
+        textButtonPriceMelee.text = upgradeUnitPriceMelee.ToString("###,###,##0");
+        float upgradeUnitPriceSpear = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Mixed, CohortSubType.Spear, actualSpearIndex);
+        textButtonPriceSpear.text = upgradeUnitPriceSpear.ToString("###,###,##0");
+        float upgradeUnitPriceRanged = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Ranged, CohortSubType.Javaline, actualRangedIndex);
+        textButtonPriceRanged.text = upgradeUnitPriceRanged.ToString("###,###,##0");
+        float upgradeUnitPriceMounted = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Mixed, CohortSubType.Mounted, actualMountedIndex);
+        textButtonPriceMounted.text = upgradeUnitPriceMounted.ToString("###,###,##0");
+        float upgradeUnitPriceSiege = ConfigPrefsController.GetUpgradeUnitPrice(CohortType.Siege, CohortSubType.None, actualSiegeIndex);
+        textButtonPriceSiege.text = upgradeUnitPriceSiege.ToString("###,###,##0");
         // At the maximum, the numeric price is replaced with the localized max label. The number
         // computed above still gates the button below.
         if (actualMeleeIndex == PlayerPrefsController.UnitsTechMelee.Length - 1 && PlayerPrefsController.UnitsTechMelee[actualMeleeIndex] == 2)
@@ -678,7 +678,7 @@ public class UIUnitsUpgrade : MonoBehaviour
         }
         // The upgrade button is disabled at the maximum or when money is below the tier price.
         // This is the only affordability gate for ButtonPressUpgrade.
-        if ((actualMeleeIndex == PlayerPrefsController.UnitsTechMelee.Length - 1 && PlayerPrefsController.UnitsTechMelee[actualMeleeIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPrice)
+        if ((actualMeleeIndex == PlayerPrefsController.UnitsTechMelee.Length - 1 && PlayerPrefsController.UnitsTechMelee[actualMeleeIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPriceMelee)
         {
             buttonUpgradeMelee.interactable = false;
         }
@@ -686,7 +686,7 @@ public class UIUnitsUpgrade : MonoBehaviour
         {
             buttonUpgradeMelee.interactable = true;
         }
-        if ((actualSpearIndex == PlayerPrefsController.UnitsTechSpear.Length - 1 && PlayerPrefsController.UnitsTechSpear[actualSpearIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPrice2)
+        if ((actualSpearIndex == PlayerPrefsController.UnitsTechSpear.Length - 1 && PlayerPrefsController.UnitsTechSpear[actualSpearIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPriceSpear)
         {
             buttonUpgradeSpear.interactable = false;
         }
@@ -694,7 +694,7 @@ public class UIUnitsUpgrade : MonoBehaviour
         {
             buttonUpgradeSpear.interactable = true;
         }
-        if ((actualRangedIndex == PlayerPrefsController.UnitsTechRanged.Length - 1 && PlayerPrefsController.UnitsTechRanged[actualRangedIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPrice3)
+        if ((actualRangedIndex == PlayerPrefsController.UnitsTechRanged.Length - 1 && PlayerPrefsController.UnitsTechRanged[actualRangedIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPriceRanged)
         {
             buttonUpgradeRanged.interactable = false;
         }
@@ -702,7 +702,7 @@ public class UIUnitsUpgrade : MonoBehaviour
         {
             buttonUpgradeRanged.interactable = true;
         }
-        if ((actualMountedIndex == PlayerPrefsController.UnitsTechMounted.Length - 1 && PlayerPrefsController.UnitsTechMounted[actualMountedIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPrice4)
+        if ((actualMountedIndex == PlayerPrefsController.UnitsTechMounted.Length - 1 && PlayerPrefsController.UnitsTechMounted[actualMountedIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPriceMounted)
         {
             buttonUpgradeMounted.interactable = false;
         }
@@ -710,7 +710,7 @@ public class UIUnitsUpgrade : MonoBehaviour
         {
             buttonUpgradeMounted.interactable = true;
         }
-        if ((actualSiegeIndex == PlayerPrefsController.UnitsTechSiege.Length - 1 && PlayerPrefsController.UnitsTechSiege[actualSiegeIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPrice5)
+        if ((actualSiegeIndex == PlayerPrefsController.UnitsTechSiege.Length - 1 && PlayerPrefsController.UnitsTechSiege[actualSiegeIndex] == 2) || PlayerPrefsController.playerMoney < upgradeUnitPriceSiege)
         {
             buttonUpgradeSiege.interactable = false;
         }
